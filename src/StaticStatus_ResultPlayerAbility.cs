@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Static holders for computed player ability values, current and after the next upgrade, shared
+/// between screens.
+/// </summary>
+public class StaticStatus_ResultPlayerAbility : MonoBehaviour {
+
+	public static double resultHP;
+	public static double resultAttack;
+	public static double resultEnergy;
+
+	public static double AbilityHP_nowAbility;
+	public static double AbilityHP_nextAbility;
+
+	public static double AbilityAttack_nowAbility;
+	public static double AbilityAttack_nextAbility;
+
+	public static double AbilityEnergy_nowAbility;
+	public static double AbilityEnergy_nextAbility;
+}
