@@ -187,9 +187,7 @@ public class ValneRia_CharacterController : MonoBehaviour
 
     private void DelayAttack()
     {
-        
-        
-        
+        StaticValneRia_CharacterAttackController.Attack();
     }
     private void DelayGrowl()
     {
@@ -331,6 +329,9 @@ public class ValneRia_CharacterController : MonoBehaviour
         myAnimator.SetFloat("Walk", 0);
 
         characterLookAtController.LookAtEnemy();
+
+        delayAttackTime = CheckDelayAttackTime();
+        Invoke("DelayAttack", delayAttackTime);
     }
 
     public void GrowlButton()
