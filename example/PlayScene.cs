@@ -61,8 +61,8 @@ static class PlayScene
         status.characterController = heroController;
         status.characterController_Effect = heroEffect;
         attack.bulletPos = bulletPos.transform;
-        attack.normalBullet = Bullet("NormalBullet", 1.2f);
-        attack.skillBullet = Bullet("SkillBullet", 1.5f);
+        attack.normalBullet = Bullet("NormalBullet", 2.5f);
+        attack.skillBullet = Bullet("SkillBullet", 2.5f);
         attack.growlBullet = Bullet("GrowlBullet", 20);
 
         // HUD

@@ -1,4 +1,5 @@
-// The example plays Unity's part as host: it registers the scenes, loads DinoSimulator_Home, then
+// The example plays Unity's part as host: it registers the scenes, loads DinoSimulator_Home (or the
+// scene named as its argument, to start the play scene alone), then
 // reads the player's input from standard input, one command a line:
 //   tap NAME          tap the button or toggle on the active object NAME
 //   hold X Y          hold the joystick at axis (X, Y); release lets it go
@@ -14,12 +15,12 @@ using UnityEngine.UI;
 
 public static class Example
 {
-    public static void Start()
+    public static void Start(string firstScene = "DinoSimulator_Home")
     {
         UnityEngine.Random.InitState(1);
         Host.Register("DinoSimulator_Home", HomeScene.Create);
         for (int n = 1; n <= 3; n++) Host.Register("DinoSimulator_Play_" + n, PlayScene.Create);
-        Host.LoadScene("DinoSimulator_Home");
+        Host.LoadScene(firstScene);
         Host.Frame();
     }
 
@@ -84,9 +85,9 @@ public static class Example
 
 static class Program
 {
-    static void Main()
+    static void Main(string[] args)
     {
-        Example.Start();
+        Example.Start(args.Length > 0 ? args[0] : "DinoSimulator_Home");
         string line;
         while ((line = Console.ReadLine()) != null) Example.Run(line, Console.Out);
     }

@@ -6,8 +6,8 @@ using UnityEngine;
 public class DinoEquationFormula : MonoBehaviour {
 
 	public class DF_Enemy {
-		public static double HP(int level){ return 50 + 25 * level; }
-		public static double Attack(int level){ return 5 + 2 * level; }
+		public static double HP(int level){ return 30 + 10 * level; }
+		public static double Attack(int level){ return 2 + level; }
 		public static double Gold(int level){ return 10 + 5 * level; }
 		public static double EXP(int level){ return 10 + 5 * level; }
 	}

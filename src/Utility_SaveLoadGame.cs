@@ -93,8 +93,8 @@ public class Utility_SaveLoadGame : MonoBehaviour {
 
 	private static SaveStatus_DinoGame FirstPlayData(){
 		SaveStatus_DinoGame data = new SaveStatus_DinoGame();
-		data.nowGold = 500;
-		data.nowGem = 100;
+		data.nowGold = 1000;
+		data.nowGem = 2000;
 		data.nowLevel = 1;
 		data.isUnlockCharacter_1 = true;
 		data.abilityHP_level = 1;
