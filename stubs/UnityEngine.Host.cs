@@ -289,7 +289,7 @@ namespace UnityEngine
         /// <summary>Runs frames for the given seconds of real time.</summary>
         public static void Wait(float seconds)
         {
-            for (float t = 0; t < seconds - 1e-4f; t += frameTime) Frame();
+            for (int frames = (int)Math.Round(seconds / frameTime); frames > 0; frames--) Frame();
         }
     }
 

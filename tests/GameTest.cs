@@ -60,6 +60,19 @@ public abstract class GameTest
         return w.ToString();
     }
 
+    /// <summary>A private field of the game's, read as the inspector's debug view would show it.</summary>
+    protected static object Private(object o, string field)
+    {
+        return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    /// <summary>The play scene alone, with its boss panel closed and the first enemies spawned.</summary>
+    protected void StartPlay()
+    {
+        Start("DinoSimulator_Play_1");
+        Do("wait 1", "tap MissionDetailClose_button", "wait 1");
+    }
+
     protected static GameObject Find(string name) { return Host.Find(name); }
     protected static string TextOf(string name) { return Find(name).GetComponent<Text>().text; }
     protected static float Fill(string name) { return Find(name).transform.localScale.x; }
