@@ -244,7 +244,8 @@ public class ValneRia_CharacterStatusController : MonoBehaviour {
 	// For get dmg and check
 
 	public void GetDamageFromEnemy( double dmg ){
-		if( StaticStatus_Mission.NowMission.isGameEnd )
+		// A hero already down takes no more hits, so the game over (and the death count) happens once.
+		if( StaticStatus_Mission.NowMission.isGameEnd || nowHP <= 0 )
 			return;
 		// HP is not clamped until it drops to zero, so several hits in one frame can each start
 		// the blood effect again.
