@@ -7,6 +7,8 @@
 //   wait SECONDS      run the frames of that many seconds
 //   show              print what the screen shows: each active text (and bar, toggle, button that is off)
 //   pos NAME          print where the active object NAME stands
+//   pause             the app goes to the background and comes back
+// At the end of input the app quits.
 using System;
 using System.Globalization;
 using System.IO;
@@ -60,6 +62,10 @@ public static class Example
             case "show":
                 Show(output);
                 break;
+            case "pause":
+                Host.Send("OnApplicationPause", true);
+                Host.Send("OnApplicationPause", false);
+                break;
             default:
                 output.WriteLine("unknown command " + w[0]);
                 break;
@@ -90,5 +96,6 @@ static class Program
         Example.Start(args.Length > 0 ? args[0] : "DinoSimulator_Home");
         string line;
         while ((line = Console.ReadLine()) != null) Example.Run(line, Console.Out);
+        Host.Send("OnApplicationQuit");
     }
 }

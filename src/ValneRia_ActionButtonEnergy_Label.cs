@@ -37,10 +37,10 @@ public class ValneRia_ActionButtonEnergy_Label : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The button's tap; a button turned off takes no tap.
+	/// </summary>
 	public void ActionButton(){
-		if(!button.interactable){
-			return;
-		}
 		if(buttonName == "Skill"){
 			// The skill opens only from canUseSkillLevel.
 			if(StaticStatus_Player.NowPlayer.nowLevel >= StaticStatus_Player.NowPlayer.canUseSkillLevel){

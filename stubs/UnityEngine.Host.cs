@@ -232,10 +232,11 @@ namespace UnityEngine
             return list;
         }
 
-        static void Send(string message)
+        /// <summary>Sends a message to every active behaviour, as Unity does for OnApplicationPause and OnApplicationQuit.</summary>
+        public static void Send(string message, object value = null)
         {
             foreach (MonoBehaviour m in Behaviours())
-                if (!m.destroyed && m.enabled && m.gameObject.activeInHierarchy) Call(m, message, null);
+                if (!m.destroyed && m.enabled && m.gameObject.activeInHierarchy) Call(m, message, value);
         }
 
         /// <summary>One frame of the player loop, frameTime seconds long.</summary>

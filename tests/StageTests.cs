@@ -123,4 +123,22 @@ public class StageTests : GameTest
         Assert.Contains("AttackLevel_text: 2", before);
         Assert.Contains("Level_text: LV. 3", before);
     }
+
+    [Fact]
+    public void P8_PausingAndQuittingThePlaySceneSave()
+    {
+        Start("DinoSimulator_Play_1");
+        StaticStatus_Game.nowGold = 4321;
+        Do("pause");
+        NewRun();
+        Utility_SaveLoadGame.LoadData();
+        Assert.Equal(4321, StaticStatus_Game.nowGold);
+
+        Start("DinoSimulator_Play_1");
+        StaticStatus_Game.nowGold = 5678;
+        Host.Send("OnApplicationQuit");
+        NewRun();
+        Utility_SaveLoadGame.LoadData();
+        Assert.Equal(5678, StaticStatus_Game.nowGold);
+    }
 }
