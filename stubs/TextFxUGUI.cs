@@ -4,8 +4,7 @@ namespace TextFx
 {
     public class TextFxAnimationManager
     {
-        public int playedAnimations;
-        public void PlayAnimation(int index) { playedAnimations++; }
+        public void PlayAnimation(int index) { }
     }
 
     public class TextFxUGUI : UnityEngine.UI.Text

@@ -124,14 +124,11 @@ namespace UnityEngine
         public void StartCoroutine(string methodName, object value) { Host.Schedule(this, null, Host.Call(this, methodName, value) as IEnumerator, 0f); }
     }
 
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction
+    public class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public enum Space { World, Self }
 
     public class Transform : Component
     {
@@ -142,7 +139,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 

@@ -1,6 +1,6 @@
 // Stand-in for the rest of the Unity engine that the game's scripts call (UnityEngine is not on this
 // machine): Application, PlayerPrefs in a file, Camera, sound (silent), Animator with a state map
-// that the example gives it, and Debug.
+// that the example gives it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -66,11 +66,6 @@ namespace UnityEngine
 
     public static class SleepTimeout { public const int NeverSleep = -1; }
     public static class Screen { public static int sleepTimeout; }
-
-    public static class Debug
-    {
-        public static void Log(object message) { Console.WriteLine(message); }
-    }
 
     public class Camera : Behaviour
     {
