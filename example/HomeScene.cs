@@ -30,7 +30,6 @@ static class HomeScene
         buyGold.buttonController = buttons;
         game.goldGemBuyEffectController = effects;
         game.notificationController = notification;
-        game.selectCharacterController = selectChar;
         buttons.cameraMove = cameraMove;
         buttons.selectCharacterController = selectChar;
 

@@ -5,7 +5,8 @@
 //   hold X Y          hold the joystick at axis (X, Y); release lets it go
 //   event NAME METHOD call an animation-event method on the object NAME
 //   wait SECONDS      run the frames of that many seconds
-//   show              print what the screen shows: each active text (and bar, toggle, button that is off)
+//   show              print what the screen shows: each active text (and bar, toggle, button that is off,
+//                     overlay that is not clear)
 //   pos NAME          print where the active object NAME stands
 //   pause             the app goes to the background and comes back
 // At the end of input the app quits.
@@ -85,6 +86,7 @@ public static class Example
             if (go.name.EndsWith("_fill")) output.WriteLine("  " + name + ": " + Math.Round(go.transform.localScale.x * 100) + "%");
             if (go.GetComponent<Toggle>() is Toggle toggle) output.WriteLine("  " + name + ": " + (toggle.isOn ? "on" : "off"));
             if (go.GetComponent<Button>() is Button button && !button.interactable) output.WriteLine("  " + name + ": off");
+            if (go.name.EndsWith("_overlay") && go.GetComponent<Image>() is Image image && image.color.w > 0) output.WriteLine("  " + name + ": " + Math.Round(image.color.w * 100) + "% dark");
         }
     }
 }

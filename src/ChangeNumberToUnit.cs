@@ -13,11 +13,13 @@ public class ChangeNumberToUnit : MonoBehaviour {
 			return System.Math.Floor(number).ToString("0");
 		}
 		int u = -1;
-		while(number >= 1000 && u < unit.Length - 1){
-			number = number / 1000;
+		double size = 1;
+		while(number >= size * 1000 && u < unit.Length - 1){
+			size = size * 1000;
 			u++;
 		}
-		// Cut, not rounded, so 999999 reads 999.99K and never 1000.00K.
-		return (System.Math.Floor(number * 100) / 100).ToString("0.00") + unit[u];
+		// Cut, not rounded, so 999999 reads 999.99K and never 1000.00K; counted in whole hundredths
+		// of the unit (size / 100), so 1150 reads 1.15K and not 1.14K.
+		return (System.Math.Floor(number / (size / 100)) / 100).ToString("0.00") + unit[u];
 	}
 }

@@ -10,7 +10,6 @@ public class DinoHome_GameController : MonoBehaviour {
 	[Header("Controller")]
 	public DinoHome_GoldGemBuyEffectController goldGemBuyEffectController;
 	public DinoHome_NotificationController notificationController;
-	public DinoHome_SelectCharacterController selectCharacterController;
 
 	[Header("UI Object")]
 	// Rows whose labels read the values on OnEnable; they are re-enabled after each change.
@@ -80,6 +79,8 @@ public class DinoHome_GameController : MonoBehaviour {
 		// The price is read before the level changes: it is the price of this level's block.
 		StaticStatus_Game.nowGem -= Utility_Player.CalculateGemRequired();
 		StaticStatus_Player.NowPlayer.nowLevel++;
+		// A bought level starts empty, as the EXP bar's effect shows.
+		StaticStatus_Player.NowPlayer.nowExp = 0;
 		ShowChange();
 	}
 

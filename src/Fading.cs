@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A full-screen black overlay that fades out when the scene starts and fades in on BeginFade(1).
+/// A full-screen black overlay that fades out when the scene starts and fades in on BeginFade(1);
+/// it runs on unscaled time, so a pause does not hold it.
 /// </summary>
 public class Fading : MonoBehaviour {
 
@@ -13,7 +14,7 @@ public class Fading : MonoBehaviour {
 	private int fadeDir = -1;
 
 	void Update(){
-		alpha = Mathf.Clamp01(alpha + fadeDir * fadeSpeed * Time.deltaTime);
+		alpha = Mathf.Clamp01(alpha + fadeDir * fadeSpeed * Time.unscaledDeltaTime);
 		fadeOverlay.color = new Vector4(0.0f, 0.0f, 0.0f, alpha);
 	}
 

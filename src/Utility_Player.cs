@@ -5,11 +5,12 @@ public class Utility_Player : MonoBehaviour {
 	public static bool isLevelUp;
 
 	/// <summary>
-	/// One level at a time: the EXP past maxExp is carried into the new level.
+	/// As many levels as the EXP pays for, up to maxLevel: the EXP past maxExp is carried into the
+	/// new level.
 	/// </summary>
 	public static void CheckExpLevelUp(){
 		isLevelUp = false;
-		if(StaticStatus_Player.NowPlayer.nowExp >= StaticStatus_Player.NowPlayer.maxExp
+		while(StaticStatus_Player.NowPlayer.nowExp >= StaticStatus_Player.NowPlayer.maxExp
 			&& StaticStatus_Player.NowPlayer.nowLevel < StaticStatus_Player.NowPlayer.maxLevel){
 			StaticStatus_Player.NowPlayer.nowExp -= StaticStatus_Player.NowPlayer.maxExp;
 			StaticStatus_Player.NowPlayer.nowLevel++;

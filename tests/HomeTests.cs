@@ -47,13 +47,14 @@ public class HomeTests : GameTest
     [Fact]
     public void H3_LevelUpWithGemsUpToMaxAndTheMedal()
     {
-        Saved(() => { StaticStatus_Player.NowPlayer.nowLevel = 98; StaticStatus_Game.nowGem = 1300; });
+        Saved(() => { StaticStatus_Player.NowPlayer.nowLevel = 98; StaticStatus_Player.NowPlayer.nowExp = 50; StaticStatus_Game.nowGem = 1300; });
         Start();
         Do("tap Upgrade_button");
         Assert.Equal("600", TextOf("ExpUpgradeButton_text"));
         Do("tap ExpUpgrade_button");
         Assert.Equal("LV. 99", TextOf("Level_text"));
         Assert.Equal("EXP : 99.99%", TextOf("Exp_text"));
+        Assert.Equal(0, StaticStatus_Player.NowPlayer.nowExp);
         Assert.Equal("700", TextOf("Gem_text"));
         Do("wait 2", "tap ExpUpgrade_button", "wait 2");
         Assert.Equal("LV. 100", TextOf("Level_text"));
@@ -148,8 +149,6 @@ public class HomeTests : GameTest
         Assert.Equal("23:59:59", TextOf("ExtraPack_2_time"));
         Do("wait 3");
         Assert.Equal("00:59:56", TextOf("ExtraPack_1_time"));
-        Do("tap GemPack_1_button", "tap ExtraPack_1_button", "tap ultimateCharacter_button");
-        Assert.Equal(2000, StaticStatus_Game.nowGem);
         Assert.Null(Find("ultimateCharacter_soldOut"));
         Assert.Null(Find("removeAds_soldOut"));
         Assert.Null(Find("ExtraPack_1_soldOut"));

@@ -64,7 +64,8 @@ public class PlayTests : GameTest
         Assert.Equal(full - 2 * 12.2, Energy, 0);
         Assert.Contains("Run_button is off", Do("wait 40", "tap Run_button"));
         Assert.False(StaticStatus_Player.NowPlayer.isRunning);
-        while (!Find("Run_button").GetComponent<Button>().interactable) Do("wait 0.1");
+        for (int i = 0; i < 200 && !Find("Run_button").GetComponent<Button>().interactable; i++) Do("wait 0.1");
+        Assert.True(Find("Run_button").GetComponent<Button>().interactable);
         Assert.InRange(Energy, full * 0.25, full * 0.25 + 1);
         Do("tap Run_button");
         Assert.True(StaticStatus_Player.NowPlayer.isRunning);
@@ -176,7 +177,7 @@ public class PlayTests : GameTest
         Do("tap Growl_button", "wait 1.2");
         Assert.True(HeroHP < full);
         Assert.Contains("HeroDamage_text: -", Do("show"));
-        while (HeroHP >= full * 0.2) Do("wait 0.1");
+        for (int i = 0; i < 200 && HeroHP >= full * 0.2; i++) Do("wait 0.1");
         Assert.NotNull(Find("Blood_overlay"));
         Assert.True(BleedBehavior.BloodAmount > 0);
     }
@@ -208,13 +209,13 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P5_AnExpLevelUpInPlayHealsFullyAndSaves()
+    public void P3_AnExpLevelUpInPlayHealsFullyAndSaves()
     {
         Saved(() => StaticStatus_Player.NowPlayer.nowExp = 99);
         StartPlay();
         StaticValneRia_CharacterStatusController.GetDamageFromEnemy(100);
         Do("tap Growl_button", "wait 3");
-        while (StaticStatus_Player.NowPlayer.nowLevel == 1) Do("tap Attack_button", "wait 0.5");
+        for (int i = 0; i < 20 && StaticStatus_Player.NowPlayer.nowLevel == 1; i++) Do("tap Attack_button", "wait 0.5");
         Assert.Equal("LV.2", TextOf("Level_text"));
         Assert.Equal(StaticStatus_ResultPlayerAbility.resultHP, HeroHP);
         NewRun();

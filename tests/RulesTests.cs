@@ -9,6 +9,7 @@ public class RulesTests : GameTest
     {
         Assert.Equal("999", ChangeNumberToUnit.ChangeToUnit(999.7));
         Assert.Equal("1.25K", ChangeNumberToUnit.ChangeToUnit(1250));
+        Assert.Equal("1.15K", ChangeNumberToUnit.ChangeToUnit(1150));
         Assert.Equal("999.99K", ChangeNumberToUnit.ChangeToUnit(999999));
         Assert.Equal("3.40M", ChangeNumberToUnit.ChangeToUnit(3400000));
         Assert.Equal("5.00B", ChangeNumberToUnit.ChangeToUnit(5e9));
@@ -41,6 +42,12 @@ public class RulesTests : GameTest
 
         Utility_Player.CheckExpLevelUp();
         Assert.False(Utility_Player.isLevelUp);
+
+        StaticStatus_Player.NowPlayer.nowExp = DinoEquationFormula.DF_Player.EXP(2) + DinoEquationFormula.DF_Player.EXP(3) + 5;
+        Utility_Player.CheckExpLevelUp();
+        Assert.True(Utility_Player.isLevelUp);
+        Assert.Equal(4, StaticStatus_Player.NowPlayer.nowLevel);
+        Assert.Equal(5, StaticStatus_Player.NowPlayer.nowExp);
 
         StaticStatus_Player.NowPlayer.nowLevel = StaticStatus_Player.NowPlayer.maxLevel;
         StaticStatus_Player.NowPlayer.nowExp = 1e9;

@@ -62,7 +62,7 @@ public class StageTests : GameTest
     {
         Start();
         Do("tap Mission_button", "tap Mission_1_button", "wait 1", "tap MissionDetailClose_button", "wait 1", "tap Growl_button");
-        while (Find("Die_effect") == null) Do("wait 0.1");
+        for (int i = 0; i < 300 && Find("Die_effect") == null; i++) Do("wait 0.1");
         Assert.Contains("Die_effect: HERO DOWN", Do("show"));
         Do("wait 0.3");
         Assert.NotNull(Find("GameOver_effect"));
@@ -101,7 +101,7 @@ public class StageTests : GameTest
         Assert.Equal(30, (int)Private(Boss, "level"));
         Assert.Equal(DinoEquationFormula.DF_Enemy.HP(30) * 3, (double)Private(Boss, "maxHP"));
         GameObject skillBullet = StaticStatus_ValneRiaObject.player.GetComponent<ValneRia_CharacterAttackController>().skillBullet;
-        while (Boss != null) { Object.Instantiate(skillBullet, Boss.transform.position, Quaternion.identity); Do("wait 0.25"); }
+        for (int i = 0; i < 20 && Boss != null; i++) { Object.Instantiate(skillBullet, Boss.transform.position, Quaternion.identity); Do("wait 0.25"); }
         Assert.True(StaticStatus_Mission.Mission_4.isCleared && StaticStatus_Mission.NowMission.isCleared);
         Assert.False(StaticStatus_Mission.Mission_5.isCleared);
         Assert.Equal(5, StaticStatus_Mission.NowMission.nowUnlockMission);
