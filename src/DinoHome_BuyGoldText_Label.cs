@@ -23,19 +23,19 @@ public class DinoHome_BuyGoldText_Label : MonoBehaviour {
         {
             showText.text = "Receive "
                           + ChangeNumberToUnit.ChangeToUnit(DinoEquationFormula.DF_Enemy.Gold(StaticStatus_Player.NowPlayer.nowLevel) * 20)
-                          + "gold immediately";
+                          + " gold immediately";
         }
         else if (pack == "moreGold_pack2")
         {
             showText.text = "Receive "
                           + ChangeNumberToUnit.ChangeToUnit(DinoEquationFormula.DF_Enemy.Gold(StaticStatus_Player.NowPlayer.nowLevel) * 50)
-                          + "gold immediately";
+                          + " gold immediately";
         }
         else if (pack == "moreGold_pack3")
         {
             showText.text = "Receive "
                           + ChangeNumberToUnit.ChangeToUnit(DinoEquationFormula.DF_Enemy.Gold(StaticStatus_Player.NowPlayer.nowLevel) * 80)
-                          + "gold immediately";
+                          + " gold immediately";
         }
     }
 }

@@ -27,6 +27,7 @@ public class ValneRia_EnemyStatusController : MonoBehaviour
     private double           rewardGem;
     private double           rewardExp;
     private float			delayAttack;
+    private bool            isDie;
 
 	void Start () {
 		LoadData();
@@ -106,10 +107,11 @@ public class ValneRia_EnemyStatusController : MonoBehaviour
 
     void CheckHPDie()
     {
-		// Runs after every hit; the enemy object is destroyed at the end of this block, so rewards
-		// are paid once per enemy.
-		if(HP <= 0)
+		// Runs after every hit; Destroy acts only at the frame's end, so isDie keeps a second hit in
+		// the same frame from paying the rewards again.
+		if(HP <= 0 && !isDie)
 		{
+            isDie = true;
             StaticStatus_Game.nowGold += rewardGold;
             StaticStatus_Game.nowGem += rewardGem;
             StaticStatus_Player.NowPlayer.nowExp += rewardExp;

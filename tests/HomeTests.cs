@@ -120,7 +120,7 @@ public class HomeTests : GameTest
         string label = TextOf("GoldPack_3_text");
         Do("tap GoldPack_3_button");
         double promised = DinoEquationFormula.DF_Enemy.Gold(1) * 80;
-        Assert.Equal("Receive " + ChangeNumberToUnit.ChangeToUnit(promised) + "gold immediately", label);
+        Assert.Equal("Receive " + ChangeNumberToUnit.ChangeToUnit(promised) + " gold immediately", label);
         Assert.Equal(1000 + promised, StaticStatus_Game.nowGold);
         Assert.Equal(ChangeNumberToUnit.ChangeToUnit(1000 + promised), TextOf("Gold_text"));
         Assert.Equal("1900", TextOf("Gem_text"));

@@ -133,6 +133,24 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void P3_TwoBulletsInOneFrameKillAnEnemyOnce()
+    {
+        StaticStatus_Mission.NowMission.minLevel = StaticStatus_Mission.NowMission.maxLevel = 1;
+        StartPlay();
+        List<ValneRia_EnemyStatusController> all = Host.FindAll<ValneRia_EnemyStatusController>();
+        GameObject skillBullet = Hero.GetComponent<ValneRia_CharacterAttackController>().skillBullet;
+        double gold = StaticStatus_Game.nowGold;
+        int enemies = StaticStatus_Mission.NowMission.nowEnemyNumber;
+        Object.Instantiate(skillBullet, all[0].transform.position, Quaternion.identity);
+        Object.Instantiate(skillBullet, all[0].transform.position, Quaternion.identity);
+        Do("wait 0.1");
+        int killed = all.Count(e => e == null);
+        Assert.InRange(killed, 1, all.Count);
+        Assert.Equal(gold + killed * DinoEquationFormula.DF_Enemy.Gold(1), StaticStatus_Game.nowGold);
+        Assert.Equal(enemies - killed, StaticStatus_Mission.NowMission.nowEnemyNumber);
+    }
+
+    [Fact]
     public void P3_SkillGoesOutBelowOneSkillsEnergyAndComesBackAtTwenty()
     {
         Saved(() => StaticStatus_Player.NowPlayer.nowLevel = 17);
