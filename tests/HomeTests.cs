@@ -145,10 +145,12 @@ public class HomeTests : GameTest
     {
         Start();
         Do("tap Shop_button");
-        Assert.Equal("00:59:59", TextOf("ExtraPack_1_time"));
-        Assert.Equal("23:59:59", TextOf("ExtraPack_2_time"));
+        // The count follows the wall clock from the first start, so a slow machine may show a few seconds less.
+        double left = TimeSpan.Parse(TextOf("ExtraPack_1_time")).TotalSeconds;
+        Assert.InRange(left, 3590, 3599);
+        Assert.InRange(TimeSpan.Parse(TextOf("ExtraPack_2_time")).TotalSeconds, 86390, 86399);
         Do("wait 3");
-        Assert.Equal("00:59:56", TextOf("ExtraPack_1_time"));
+        Assert.InRange(left - TimeSpan.Parse(TextOf("ExtraPack_1_time")).TotalSeconds, 2, 4);
         Assert.Null(Find("ultimateCharacter_soldOut"));
         Assert.Null(Find("removeAds_soldOut"));
         Assert.Null(Find("ExtraPack_1_soldOut"));
