@@ -48,16 +48,16 @@ public class DinoHome_AbilityButtonController_Effect : MonoBehaviour {
         AudioSource.PlayClipAtPoint(cannotClick_sound, transform.position);
     }
 
-    public void EvoleEffect()
+    public void EvolveEffect()
     {
         ButtonEffect();
 
-        GameObject tempEvole = Instantiate(evoleEffect_text, evoleEffect_text.transform.position, evoleEffect_text.transform.rotation) as GameObject;
-        tempEvole.transform.SetParent(evoleEffect_text.transform.parent);
-        tempEvole.transform.localScale = evoleEffect_text.transform.localScale;
-        tempEvole.SetActive(true);
+        GameObject tempEvolve = Instantiate(evoleEffect_text, evoleEffect_text.transform.position, evoleEffect_text.transform.rotation) as GameObject;
+        tempEvolve.transform.SetParent(evoleEffect_text.transform.parent);
+        tempEvolve.transform.localScale = evoleEffect_text.transform.localScale;
+        tempEvolve.SetActive(true);
 
-        Destroy(tempEvole, 3.0f);
+        Destroy(tempEvolve, 3.0f);
 
         AudioSource.PlayClipAtPoint(evole_sound, transform.position);
     }

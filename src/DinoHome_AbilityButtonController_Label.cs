@@ -149,24 +149,23 @@ public class DinoHome_AbilityButtonController_Label : MonoBehaviour {
             return;
         }
 
-        // Despite its name this is true when the player has enough gold.
-        bool notPassCondition = StaticStatus_Game.nowGold >= costUpgrade;
+        bool haveEnoughGold = StaticStatus_Game.nowGold >= costUpgrade;
 
         if (level >= StaticStatus_Player.NowPlayer.nowLevel)
         {
             return;
         }
-        else if ((level == maxLevel - 1) && notPassCondition)
+        else if ((level == maxLevel - 1) && haveEnoughGold)
         {
             gameController.AbilityButton_Ultimate(buttonName);
             abilityButtonEffect.UltimateEffect();
         }
-        else if (((level + 1) % stepLevel == 0) && notPassCondition)
+        else if (((level + 1) % stepLevel == 0) && haveEnoughGold)
         {
             gameController.AbilityButton_Evolve(buttonName);
-            abilityButtonEffect.EvoleEffect();
+            abilityButtonEffect.EvolveEffect();
         }
-        else if (notPassCondition)
+        else if (haveEnoughGold)
         {
             gameController.AbilityButton_Upgrade(buttonName);
             abilityButtonEffect.UpgradeEffect();

@@ -23,23 +23,23 @@ public class FadeEffectShowText_Effect : MonoBehaviour {
         CheckSetDisable();
     }
 
-    public void StartShowText(string temp)
+    public void StartShowText(string word)
     {
         // Rebind resets the Animator so a new message restarts the fade even if the last one is
         // still playing.
         fadeAnimator.Rebind();
         fadeObject.SetActive(true);
         fadeAnimator.SetBool("Fade", true);
-        fadeObject_text.text = temp;
+        fadeObject_text.text = word;
         isActive = true;
     }
 
-    public void StartShowTextSound2(string temp)
+    public void StartShowTextSound2(string word)
     {
         fadeAnimator.Rebind();
         fadeObject.SetActive(true);
         fadeAnimator.SetBool("Fade", true);
-        fadeObject_text.text = temp;
+        fadeObject_text.text = word;
         isActive = true;
     }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ValneRia_CameraEffect : MonoBehaviour
 {
-	private Vector3 positionTemp;
+	private Vector3 restPosition;
 	private Vector3 forcePower;
 	private float speedShake;
 
@@ -21,7 +21,7 @@ public class ValneRia_CameraEffect : MonoBehaviour
 
 		// Rest position of the parent captured once; every shake offset is added to this, so
 		// moving the parent elsewhere afterwards gets overwritten during a shake.
-		positionTemp = transform.parent.localPosition;
+		restPosition = transform.parent.localPosition;
 	}
 
 	//==============================================================================
@@ -43,7 +43,7 @@ public class ValneRia_CameraEffect : MonoBehaviour
 			// Uses fixedDeltaTime because this runs from FixedUpdate; higher speed makes the shake
 			// die out faster.
 			forcePower = Vector3.Lerp(forcePower, Vector3.zero, Time.fixedDeltaTime * speedShake);
-			transform.parent.localPosition = positionTemp +
+			transform.parent.localPosition = restPosition +
 				new Vector3(Mathf.Cos(Time.fixedTime * 80) * forcePower.x,
 				Mathf.Cos(Time.fixedTime * 80) * forcePower.y,
 				Mathf.Cos(Time.fixedTime * 80) * forcePower.z);

@@ -117,7 +117,7 @@ public class ValneRia_EnemyStatusController : MonoBehaviour
             StaticStatus_Player.NowPlayer.nowExp += rewardExp;
             StaticValneRia_CharacterStatusController.KillEnemy();
             this.gameObject.GetComponent<bl_MiniMapItem>().DestroyItem(true);
-            StaticValneRia_SpawnEnemyAndBossController.EnenmyDie();
+            StaticValneRia_SpawnEnemyAndBossController.EnemyDie();
 
             enemyController.SetDieAnimation();
             enemyControllerEffect.DieEffect();

@@ -197,7 +197,7 @@ public class ValneRia_SpawnEnemyAndBossController : MonoBehaviour
 		}
 	}
 
-	public void EnenmyDie()
+	public void EnemyDie()
 	{
 		StaticStatus_Mission.NowMission.nowEnemyNumber--;
 		// Death triggers a delayed spawn on top of the running timer; both still pass through
@@ -226,11 +226,11 @@ public static class StaticValneRia_SpawnEnemyAndBossController
 	//==============================================================================
 	// Normal Method
 	//==============================================================================
-	public static void EnenmyDie()
+	public static void EnemyDie()
 	{
 		if (spawnEnemyAndBossController != null)
 		{
-			spawnEnemyAndBossController.EnenmyDie();
+			spawnEnemyAndBossController.EnemyDie();
 		}
 	}
 
