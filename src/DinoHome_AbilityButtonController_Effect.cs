@@ -30,7 +30,7 @@ public class DinoHome_AbilityButtonController_Effect : MonoBehaviour {
 
         // Copies a hidden template text under the same parent and scale, then activates the copy
         // so the template stays reusable.
-        GameObject tempEffect = Instantiate(upgradeEffect_text, upgradeEffect_text.transform.position, upgradeEffect_text.transform.rotation) as GameObject;
+        GameObject tempEffect = Instantiate(upgradeEffect_text, upgradeEffect_text.transform.position, upgradeEffect_text.transform.rotation);
         tempEffect.transform.SetParent(upgradeEffect_text.transform.parent);
         tempEffect.transform.localScale = upgradeEffect_text.transform.localScale;
         tempEffect.SetActive(true);
@@ -52,7 +52,7 @@ public class DinoHome_AbilityButtonController_Effect : MonoBehaviour {
     {
         ButtonEffect();
 
-        GameObject tempEvolve = Instantiate(evoleEffect_text, evoleEffect_text.transform.position, evoleEffect_text.transform.rotation) as GameObject;
+        GameObject tempEvolve = Instantiate(evoleEffect_text, evoleEffect_text.transform.position, evoleEffect_text.transform.rotation);
         tempEvolve.transform.SetParent(evoleEffect_text.transform.parent);
         tempEvolve.transform.localScale = evoleEffect_text.transform.localScale;
         tempEvolve.SetActive(true);
@@ -66,7 +66,7 @@ public class DinoHome_AbilityButtonController_Effect : MonoBehaviour {
     {
         ButtonEffect();
 
-        GameObject tempUltimate = Instantiate(ultimatEffect_text, ultimatEffect_text.transform.position, ultimatEffect_text.transform.rotation) as GameObject;
+        GameObject tempUltimate = Instantiate(ultimatEffect_text, ultimatEffect_text.transform.position, ultimatEffect_text.transform.rotation);
         tempUltimate.transform.SetParent(ultimatEffect_text.transform.parent);
         tempUltimate.transform.localScale = ultimatEffect_text.transform.localScale;
         tempUltimate.SetActive(true);

@@ -52,7 +52,7 @@ public class DinoHome_GoldGemBuyEffectController : MonoBehaviour {
 		showGold_text.AnimationManager.PlayAnimation(0);
 
 		// SpawnText
-		GameObject text = Instantiate(GoldText,GoldText.transform.position,GoldText.transform.rotation) as GameObject;
+		GameObject text = Instantiate(GoldText,GoldText.transform.position,GoldText.transform.rotation);
 		text.transform.SetParent (GoldText.transform.parent);
 		text.transform.localScale = GoldText.transform.localScale;
 		text.transform.localPosition = GoldText.transform.localPosition;
@@ -79,7 +79,7 @@ public class DinoHome_GoldGemBuyEffectController : MonoBehaviour {
 		showGem_text.AnimationManager.PlayAnimation(0);
 
 		// SpawnText
-		GameObject text = Instantiate(GemText,GemText.transform.position,GemText.transform.rotation) as GameObject;
+		GameObject text = Instantiate(GemText,GemText.transform.position,GemText.transform.rotation);
 		text.transform.SetParent (GemText.transform.parent);
 		text.transform.localScale = GemText.transform.localScale;
 		text.transform.localPosition = GemText.transform.localPosition;
@@ -105,7 +105,7 @@ public class DinoHome_GoldGemBuyEffectController : MonoBehaviour {
 		showMiniGem_text.AnimationManager.PlayAnimation(0);
 
 		// SpawnText
-		GameObject text = Instantiate(MiniGemText,MiniGemText.transform.position,MiniGemText.transform.rotation) as GameObject;
+		GameObject text = Instantiate(MiniGemText,MiniGemText.transform.position,MiniGemText.transform.rotation);
 		text.transform.SetParent (MiniGemText.transform.parent);
 		text.transform.localScale = MiniGemText.transform.localScale;
 		text.transform.localPosition = MiniGemText.transform.localPosition;

@@ -29,7 +29,7 @@ public class DinoHome_SelectCharacterController : MonoBehaviour {
         Destroy(showModel_mainMenu.transform.GetChild(0).GetChild(0).gameObject);
         GameObject tempCharacter = Instantiate(charModel[StaticStatus_Player.NowPlayer.nowCharacterIndex],
                                                charModel[StaticStatus_Player.NowPlayer.nowCharacterIndex].transform.position,
-                                               charModel[StaticStatus_Player.NowPlayer.nowCharacterIndex].transform.rotation) as GameObject;
+                                               charModel[StaticStatus_Player.NowPlayer.nowCharacterIndex].transform.rotation);
         // Parenting keeps world position, so the local position is reset afterwards to land the
         // model at the slot's origin.
         tempCharacter.transform.SetParent(showModel_mainMenu.transform.GetChild(0));
@@ -45,7 +45,7 @@ public class DinoHome_SelectCharacterController : MonoBehaviour {
         Destroy(showModel_select.transform.GetChild(0).GetChild(0).gameObject);
         GameObject tempCharacter = Instantiate(charModel[StaticStatus_Player.SelectCharacter.nowCharacterIndex],
                                                charModel[StaticStatus_Player.SelectCharacter.nowCharacterIndex].transform.position,
-                                               charModel[StaticStatus_Player.SelectCharacter.nowCharacterIndex].transform.rotation) as GameObject;
+                                               charModel[StaticStatus_Player.SelectCharacter.nowCharacterIndex].transform.rotation);
         tempCharacter.transform.SetParent(showModel_select.transform.GetChild(0));
         tempCharacter.transform.localPosition = Vector3.zero;
 
@@ -78,7 +78,7 @@ public class DinoHome_SelectCharacterController : MonoBehaviour {
             buttonSelect[0].SetActive(false);
             for (int b = 1; b < StaticStatus_Player.SelectCharacter.maxCharacterIndex; b++)
             {
-                if ((b) == StaticStatus_Player.SelectCharacter.nowCharacterIndex)
+                if (b == StaticStatus_Player.SelectCharacter.nowCharacterIndex)
                 {
                     buttonSelect[b].SetActive(true);
                 }
@@ -109,7 +109,7 @@ public class DinoHome_SelectCharacterController : MonoBehaviour {
             buttonSelect[0].SetActive(false);
             for (int b = 1; b < StaticStatus_Player.SelectCharacter.maxCharacterIndex; b++)
             {
-                if ((b) == StaticStatus_Player.SelectCharacter.nowCharacterIndex)
+                if (b == StaticStatus_Player.SelectCharacter.nowCharacterIndex)
                 {
                     buttonSelect[b].SetActive(true);
                 }

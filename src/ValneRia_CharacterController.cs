@@ -228,8 +228,6 @@ public class ValneRia_CharacterController : MonoBehaviour
 
     private float CheckEnemyFrontPlayer(float value)
     {
-        float newValue = value;
-
         RaycastHit hit;
 
         // This is an else-if chain, so the side rays at -55° and 55° (1.5 long) are cast only when

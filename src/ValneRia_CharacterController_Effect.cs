@@ -43,7 +43,7 @@ public class ValneRia_CharacterController_Effect : MonoBehaviour {
 	/// Copies the hidden damage text under the same parent, so the template stays reusable.
 	/// </summary>
 	public void ShowDamageEffect(string text){
-		GameObject tempText = Instantiate(damageText, damageText.transform.position, damageText.transform.rotation) as GameObject;
+		GameObject tempText = Instantiate(damageText, damageText.transform.position, damageText.transform.rotation);
 		tempText.transform.SetParent(damageText.transform.parent);
 		tempText.transform.localScale = damageText.transform.localScale;
 		tempText.GetComponent<Text>().text = "-" + text;

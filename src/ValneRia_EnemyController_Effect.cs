@@ -36,7 +36,7 @@ public class ValneRia_EnemyController_Effect : MonoBehaviour {
 	}
 
 	public void ShowDamageTextEffect(string text){
-		GameObject tempText = Instantiate(damageText, damageText.transform.position, damageText.transform.rotation) as GameObject;
+		GameObject tempText = Instantiate(damageText, damageText.transform.position, damageText.transform.rotation);
 		tempText.transform.SetParent(damageText.transform.parent);
 		tempText.transform.localScale = damageText.transform.localScale;
 		tempText.GetComponent<Text>().text = "-" + text;

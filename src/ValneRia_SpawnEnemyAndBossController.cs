@@ -128,7 +128,7 @@ public class ValneRia_SpawnEnemyAndBossController : MonoBehaviour
 		float distanceCapsule = spawnEnemyList[randomEnemy].GetComponent<CapsuleCollider>().radius - spawnEnemyList[randomEnemy].GetComponent<CapsuleCollider>().center.y;
 		Vector3 position = new Vector3(spawnPoint.x, groundY + distanceCapsule, spawnPoint.z);
 
-		GameObject enemy = (GameObject)Instantiate(spawnEnemyList[randomEnemy], position, Quaternion.identity);
+		Instantiate(spawnEnemyList[randomEnemy], position, Quaternion.identity);
 		StaticStatus_Mission.NowMission.nowEnemyNumber++;
 		// Restarting the timer after each spawn means the next timed spawn waits a full interval.
 		nowTimeToSpawnEnemy = StaticStatus_Mission.NowMission.timeToSpawnEnemy;
@@ -159,7 +159,7 @@ public class ValneRia_SpawnEnemyAndBossController : MonoBehaviour
 		Vector3 position = new Vector3(spawnPoint.x, groundY + distanceCapsule, spawnPoint.z);
 
 		// Bosses spawn turned 180 degrees around Y, unlike enemies.
-		GameObject enemy = (GameObject)Instantiate(spawnBossList[randomEnemy], position, Quaternion.Euler(0, 180, 0));
+		Instantiate(spawnBossList[randomEnemy], position, Quaternion.Euler(0, 180, 0));
 		StaticStatus_Mission.NowMission.nowBossNumber++;
 		nowTimeToSpawnBoss = StaticStatus_Mission.NowMission.timeToSpawnBoss;
 	}

@@ -110,7 +110,7 @@ public class ValneRia_SpecialEffectController : MonoBehaviour
 	private IEnumerator LoadScene(string sceneName)
 	{
 		// Fade out, then load the new scene
-		float waitTime = gameObject.GetComponent<Fading>().BeginFade(1);
+		gameObject.GetComponent<Fading>().BeginFade(1);
 		// Waits a fixed 0.8 seconds rather than the time returned by BeginFade.
 		yield return new WaitForSeconds(0.8f);
 		Application.LoadLevel(sceneName);
