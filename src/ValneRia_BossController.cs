@@ -199,11 +199,11 @@ public class ValneRia_BossController : MonoBehaviour {
             if (hit.transform.gameObject.tag == "Player") {
                 SetAttack();
             }
-        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(-55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 3f)) {
+        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(-55, Vector3.up) * Vector3.forward), out hit, 3f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 SetAttack();
             }
-        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 3f)) {
+        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(55, Vector3.up) * Vector3.forward), out hit, 3f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 SetAttack();
             }
@@ -223,11 +223,11 @@ public class ValneRia_BossController : MonoBehaviour {
             if (hit.transform.gameObject.tag == "Player") {
                 hitPlayer = true;
             }
-        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(-55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 2f)) {
+        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(-55, Vector3.up) * Vector3.forward), out hit, 2f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 hitPlayer = true;
             }
-        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 2f)) {
+        } else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(55, Vector3.up) * Vector3.forward), out hit, 2f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 hitPlayer = true;
             }

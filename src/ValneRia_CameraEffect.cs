@@ -107,7 +107,7 @@ public static class StaticValneRia_CameraEffect
 	{
 		// These wrappers do not check for null, so they fail if no ValneRia_CameraEffect has
 		// started yet.
-		CameraEffect.Shake(new Vector3(1, 1, 1), 2);
+		CameraEffect.Shake(Vector3.one, 2);
 	}
 
 	public static void AttackShake()

@@ -25,7 +25,7 @@ public class ValneRia_CameraShakeEffect : MonoBehaviour
 	public void ShakeFootStep()
 	{
 		Vector3 mag = new Vector3(2, 2, 2);
-		Vector3 phase = new Vector3(0, 0, 0);
+		Vector3 phase = Vector3.zero;
 
 		m_Shake.Shake(m_Shake.shakeType, 1, mag, phase, 0.008f, 50.0f, 0.3f, 1.0f, true);
 	}
@@ -33,7 +33,7 @@ public class ValneRia_CameraShakeEffect : MonoBehaviour
 	public void ShakeSkill_1()
 	{
 		Vector3 mag = new Vector3(2, 2, 2);
-		Vector3 phase = new Vector3(0, 0, 0);
+		Vector3 phase = Vector3.zero;
 
 		m_Shake.Shake(m_Shake.shakeType, 1, mag, phase, 0.025f, 50.0f, 0.3f, 1.0f, true);
 	}
@@ -46,7 +46,7 @@ public class ValneRia_CameraShakeEffect : MonoBehaviour
 	public void ShakeSkill_3_Hit()
 	{
 		Vector3 mag = new Vector3(2, 2, 2);
-		Vector3 phase = new Vector3(0, 0, 0);
+		Vector3 phase = Vector3.zero;
 
 		m_Shake.Shake(m_Shake.shakeType, 1, mag, phase, 0.0015f, 50.0f, 0.1f, 1.0f, true);
 	}
@@ -54,7 +54,7 @@ public class ValneRia_CameraShakeEffect : MonoBehaviour
 	public void ShakeSkill_3_Critical()
 	{
 		Vector3 mag = new Vector3(2, 2, 2);
-		Vector3 phase = new Vector3(0, 0, 0);
+		Vector3 phase = Vector3.zero;
 
 		m_Shake.Shake(m_Shake.shakeType, 1, mag, phase, 0.0022f, 50.0f, 0.1f, 1.0f, true);
 	}
@@ -62,7 +62,7 @@ public class ValneRia_CameraShakeEffect : MonoBehaviour
 	private void StormShake()
 	{
 		Vector3 mag = new Vector3(2, 2, 2);
-		Vector3 phase = new Vector3(0, 0, 0);
+		Vector3 phase = Vector3.zero;
 
 		m_Shake.Shake(m_Shake.shakeType, 1, mag, phase, 0.004f, 50.0f, 0.1f, 1.0f, true);
 	}

@@ -240,7 +240,7 @@ public class ValneRia_CharacterController : MonoBehaviour
                 value = 0;
             }
         }
-        else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(-55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 1.5f))
+        else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(-55, Vector3.up) * Vector3.forward), out hit, 1.5f))
         {
             if (hit.transform.gameObject.tag == "Enemy" || hit.transform.gameObject.tag == "Boss")
             {
@@ -251,7 +251,7 @@ public class ValneRia_CharacterController : MonoBehaviour
                
             }
         }
-        else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 1.5f))
+        else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), transform.TransformDirection(Quaternion.AngleAxis(55, Vector3.up) * Vector3.forward), out hit, 1.5f))
         {
             if (hit.transform.gameObject.tag == "Enemy" || hit.transform.gameObject.tag == "Boss")
             {

@@ -213,13 +213,13 @@ public class ValneRia_EnemyController : MonoBehaviour {
             }
         }
         else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), 
-                                 transform.TransformDirection(Quaternion.AngleAxis(-55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 2.0f)) {
+                                 transform.TransformDirection(Quaternion.AngleAxis(-55, Vector3.up) * Vector3.forward), out hit, 2.0f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 SetAttack();
             }
         }
         else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost), 
-                                 transform.TransformDirection(Quaternion.AngleAxis(55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 2.0f)) {
+                                 transform.TransformDirection(Quaternion.AngleAxis(55, Vector3.up) * Vector3.forward), out hit, 2.0f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 SetAttack();
             }
@@ -239,13 +239,13 @@ public class ValneRia_EnemyController : MonoBehaviour {
             }
         }
         else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost),
-                                 transform.TransformDirection(Quaternion.AngleAxis(-55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 1.3f)) {
+                                 transform.TransformDirection(Quaternion.AngleAxis(-55, Vector3.up) * Vector3.forward), out hit, 1.3f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 isStand = true;
             }
         }
         else if (Physics.Raycast(transform.position + transform.TransformDirection(rayCastPost),
-                                 transform.TransformDirection(Quaternion.AngleAxis(55, new Vector3(0, 1, 0)) * Vector3.forward), out hit, 1.3f)) {
+                                 transform.TransformDirection(Quaternion.AngleAxis(55, Vector3.up) * Vector3.forward), out hit, 1.3f)) {
             if (hit.transform.gameObject.tag == "Player") {
                 isStand = true;
             }

@@ -84,8 +84,8 @@ public class ValneRia_EnemyStatusController : MonoBehaviour
 		}
 		else if (level == StaticStatus_Player.NowPlayer.nowLevel)
 		{
-			lv_text.color = new Vector4(1.0f, 1.0f, 1.0f, 1.0f);
-			name_text.color = new Vector4(1.0f, 1.0f, 1.0f, 1.0f);
+			lv_text.color = Vector4.one;
+			name_text.color = Vector4.one;
 		}
 		else
 		{
