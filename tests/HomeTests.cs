@@ -1,4 +1,4 @@
-// Home scene jobs H1 to H8, run through the example's scene as the player taps it.
+// The home scene, run through the example's scene as the player taps it.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,7 +7,7 @@ using Xunit;
 public class HomeTests : GameTest
 {
     [Fact]
-    public void H1_FirstStartShowsDefaultsAndASecondStartRestoresThem()
+    public void FirstStartShowsDefaultsAndASecondStartRestoresThem()
     {
         Start();
         Assert.Contains("MainMenuStage/Model: LICH MAGE", Do("show"));
@@ -33,7 +33,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H2_EffectsToggleMutesAndTheStoreButtonsOpenTheirAddresses()
+    public void EffectsToggleMutesAndTheStoreButtonsOpenTheirAddresses()
     {
         Start();
         Do("tap Setting_button", "tap Sound_toggle");
@@ -45,7 +45,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H3_LevelUpWithGemsUpToMaxAndTheMedal()
+    public void LevelUpWithGemsUpToMaxAndTheMedal()
     {
         Saved(() => { StaticStatus_Player.NowPlayer.nowLevel = 98; StaticStatus_Player.NowPlayer.nowExp = 50; StaticStatus_Game.nowGem = 1300; });
         Start();
@@ -65,7 +65,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H3_LevelUpWithTooFewGemsDoesNothing()
+    public void LevelUpWithTooFewGemsDoesNothing()
     {
         Saved(() => { StaticStatus_Player.NowPlayer.nowLevel = 10; StaticStatus_Game.nowGem = 199; });
         Start();
@@ -76,7 +76,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H4_AbilityUpgradesPayGoldUpToThePlayersLevelAndMoveTheBadge()
+    public void AbilityUpgradesPayGoldUpToThePlayersLevelAndMoveTheBadge()
     {
         Start();
         Do("tap Upgrade_button");
@@ -102,7 +102,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H4_AbilityUpgradeWithTooLittleGoldDoesNothing()
+    public void AbilityUpgradeWithTooLittleGoldDoesNothing()
     {
         Saved(() => { StaticStatus_Player.NowPlayer.nowLevel = 5; StaticStatus_Game.nowGold = 99; });
         Start();
@@ -113,7 +113,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H5_GoldPackPaysGemsForTheGoldItsLabelPromises()
+    public void GoldPackPaysGemsForTheGoldItsLabelPromises()
     {
         Start();
         Do("tap Shop_button");
@@ -128,7 +128,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H5_TooFewGemsOpenTheMiniGemShopWhoseCounterFollowsTheGems()
+    public void TooFewGemsOpenTheMiniGemShopWhoseCounterFollowsTheGems()
     {
         Saved(() => StaticStatus_Game.nowGem = 39);
         Start();
@@ -141,7 +141,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H6_ExtraPacksCountDownFromTheFirstStartAndNothingIsSoldWhileUnpaid()
+    public void ExtraPacksCountDownFromTheFirstStartAndNothingIsSoldWhileUnpaid()
     {
         Start();
         Do("tap Shop_button");
@@ -157,7 +157,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H6_ExtraPackExpiresAndSoldOutWinsOverExpired()
+    public void ExtraPackExpiresAndSoldOutWinsOverExpired()
     {
         PlayerPrefs.SetString("firstTimePlay", DateTime.Now.AddHours(-2).ToString());
         PlayerPrefs.SetInt("buyExtra_2", 1);
@@ -169,7 +169,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H6_PaidGemPackGrantsAndFlags()
+    public void PaidGemPackGrantsAndFlags()
     {
         Start();
         Utility_BuyItem.BuyGemPack("pack_6");
@@ -186,7 +186,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H7_CharacterSelectBrowsesAndChoosesWithTheCameraMove()
+    public void CharacterSelectBrowsesAndChoosesWithTheCameraMove()
     {
         Start();
         Do("tap Character_button");
@@ -207,7 +207,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H7_ChoosingTheUnlockedSecondCharacterDoublesTheStats()
+    public void ChoosingTheUnlockedSecondCharacterDoublesTheStats()
     {
         Start();
         Utility_BuyItem.BuyGemPack("ultimateCharacter");
@@ -221,7 +221,7 @@ public class HomeTests : GameTest
     }
 
     [Fact]
-    public void H8_MissionTilesAndTheTapCopyTheMissionAndLoadItsScene()
+    public void MissionTilesAndTheTapCopyTheMissionAndLoadItsScene()
     {
         Saved(() => StaticStatus_Mission.Mission_1.isCleared = true);
         Start();

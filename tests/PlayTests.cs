@@ -1,4 +1,4 @@
-// Play scene jobs P1 to P5 and P7, run through the example's scene as the player plays it.
+// The play scene, run through the example's scene as the player plays it.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -12,7 +12,7 @@ public class PlayTests : GameTest
     static double Energy { get { return (double)Private(StaticValneRia_CharacterStatusController.characterStatusController, "nowEnergy"); } }
 
     [Fact]
-    public void P1_MissionStartSpawnsItsEnemiesAndTheBossPanelPausesUntilClosed()
+    public void MissionStartSpawnsItsEnemiesAndTheBossPanelPausesUntilClosed()
     {
         Start();
         Do("tap Mission_button", "tap Mission_1_button", "wait 1");
@@ -41,7 +41,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P1_AClearedMissionShowsNoBossPanel()
+    public void AClearedMissionShowsNoBossPanel()
     {
         StaticStatus_Mission.NowMission.isCleared = true;
         Start("DinoSimulator_Play_1");
@@ -51,7 +51,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P2_JoystickWalksAndRunningIsFasterAndDrainsEnergy()
+    public void JoystickWalksAndRunningIsFasterAndDrainsEnergy()
     {
         StartPlay();
         Do("hold 0 1", "wait 0.2");
@@ -72,7 +72,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P2_TheHeroStopsBeforeAnEnemyInFront()
+    public void TheHeroStopsBeforeAnEnemyInFront()
     {
         StartPlay();
         GameObject enemy = Host.FindAll<ValneRia_EnemyStatusController>()[0].gameObject;
@@ -87,7 +87,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P3_GrowlBringsEnemiesAndAttacksKillThemForGoldExpARespawnAndOneRating()
+    public void GrowlBringsEnemiesAndAttacksKillThemForGoldExpARespawnAndOneRating()
     {
         StartPlay();
         List<ValneRia_EnemyStatusController> roaming = Host.FindAll<ValneRia_EnemyStatusController>();
@@ -114,7 +114,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P3_ASkillBulletHitsTwoOrThreeTimes()
+    public void ASkillBulletHitsTwoOrThreeTimes()
     {
         StaticStatus_Mission.NowMission.minLevel = StaticStatus_Mission.NowMission.maxLevel = 80;
         StartPlay();
@@ -133,7 +133,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P3_TwoBulletsInOneFrameKillAnEnemyOnce()
+    public void TwoBulletsInOneFrameKillAnEnemyOnce()
     {
         StaticStatus_Mission.NowMission.minLevel = StaticStatus_Mission.NowMission.maxLevel = 1;
         StartPlay();
@@ -151,7 +151,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P3_SkillGoesOutBelowOneSkillsEnergyAndComesBackAtTwenty()
+    public void SkillGoesOutBelowOneSkillsEnergyAndComesBackAtTwenty()
     {
         Saved(() => StaticStatus_Player.NowPlayer.nowLevel = 17);
         StartPlay();
@@ -172,7 +172,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P3_SkillButtonDoesNothingBelowItsLevel()
+    public void SkillButtonDoesNothingBelowItsLevel()
     {
         StartPlay();
         Do("tap Skill_button", "tap Attack_button", "wait 0.5");
@@ -181,7 +181,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P4_EnemiesStrikeAfterTheirSpeciesDelayAndTheHeroBleedsBelowAFifth()
+    public void EnemiesStrikeAfterTheirSpeciesDelayAndTheHeroBleedsBelowAFifth()
     {
         StartPlay();
         foreach (ValneRia_SpawnEnemyAndBossController s in Host.FindAll<ValneRia_SpawnEnemyAndBossController>())
@@ -201,7 +201,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P5_TheFountainHealsAndGoesAfter25SecondsOfUseAndEnemiesFleeIt()
+    public void TheFountainHealsAndGoesAfter25SecondsOfUseAndEnemiesFleeIt()
     {
         StartPlay();
         GameObject fountain = Find("HealingFountain");
@@ -227,7 +227,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P3_AnExpLevelUpInPlayHealsFullyAndSaves()
+    public void AnExpLevelUpInPlayHealsFullyAndSaves()
     {
         Saved(() => StaticStatus_Player.NowPlayer.nowExp = 99);
         StartPlay();
@@ -242,7 +242,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void P7_CameraAndWorldEffects()
+    public void CameraAndWorldEffects()
     {
         StartPlay();
         Assert.Equal(330f, RenderSettings.skybox.GetFloat("_Rotation"));

@@ -1,4 +1,4 @@
-// The shared rules that the jobs rest on: units, formulas, EXP, gem price, save and load.
+// The shared rules that both scenes rest on: units, formulas, EXP, gem price, save and load.
 using System.IO;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs P4 (its end), P6 and P8: a mission played from start to end, and the progress kept.
+// A mission played from start to end (boss, stage clear, game over), and the progress kept.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,7 +15,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void P6_KillingTheBossClearsMissionOneAndOpensMissionTwo()
+    public void KillingTheBossClearsMissionOneAndOpensMissionTwo()
     {
         StartStrongHero();
         Do("tap Mission_button", "tap Mission_1_button", "wait 1", "tap MissionDetailClose_button", "wait 2", "tap Skill_button", "tap Growl_button", "wait 3");
@@ -40,7 +40,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void P6_ABossOnlyMissionSpawnsNoEnemyAndItsBossComesAtTheHero()
+    public void ABossOnlyMissionSpawnsNoEnemyAndItsBossComesAtTheHero()
     {
         Saved(() => { StaticStatus_Mission.Mission_1.isCleared = true; StaticStatus_Mission.Mission_2.isCleared = true; });
         Start();
@@ -58,7 +58,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void P4_AHeroKilledByEnemiesEndsTheGameAndGoesHomeWithTheDeathCounted()
+    public void AHeroKilledByEnemiesEndsTheGameAndGoesHomeWithTheDeathCounted()
     {
         Start();
         Do("tap Mission_button", "tap Mission_1_button", "wait 1", "tap MissionDetailClose_button", "wait 1", "tap Growl_button");
@@ -78,7 +78,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void P6_ABossKillAfterTheHerosDeathDoesNotClear()
+    public void ABossKillAfterTheHerosDeathDoesNotClear()
     {
         StartStrongHero();
         Do("tap Mission_button", "tap Mission_1_button", "wait 1", "tap MissionDetailClose_button", "wait 1");
@@ -92,7 +92,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void P6_TheClearMarksThePlayedMissionAndOpensTheNext()
+    public void TheClearMarksThePlayedMissionAndOpensTheNext()
     {
         Saved(() => { StaticStatus_Player.NowPlayer.nowLevel = 40; StaticStatus_Mission.Mission_1.isCleared = StaticStatus_Mission.Mission_2.isCleared = StaticStatus_Mission.Mission_3.isCleared = true; });
         Start();
@@ -108,7 +108,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void P8_ASecondRunStartsWithWhatTheFirstLeft()
+    public void ASecondRunStartsWithWhatTheFirstLeft()
     {
         Start();
         Utility_BuyItem.BuyGemPack("ultimateCharacter");
@@ -125,7 +125,7 @@ public class StageTests : GameTest
     }
 
     [Fact]
-    public void P8_PausingAndQuittingThePlaySceneSave()
+    public void PausingAndQuittingThePlaySceneSave()
     {
         Start("DinoSimulator_Play_1");
         StaticStatus_Game.nowGold = 4321;
